@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class Answer
+{
+    public Dictionary<string, object> properties;
+}

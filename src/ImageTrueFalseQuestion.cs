@@ -1,0 +1,10 @@
+[System.Serializable]
+public class ImageTrueFalseQuestionList : QuestionList<ImageTrueFalseQuestion>
+{
+}
+
+[System.Serializable]
+public class ImageTrueFalseQuestion : TextTrueFalseQuestion
+{
+    public string image;
+}
