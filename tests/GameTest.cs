@@ -87,7 +87,7 @@ public abstract class GameTest
         if (Find<ArrangeEventsController>() != null)
         {
             string[] tiles = Find<ArrangeEventsController>().AnswerButtons.Select(b => b.GetAnswerText()).ToArray();
-            Question question = Data.questions.First(q => tiles.Contains(q.answer.properties["event1"]));
+            Question question = Data.questions.First(q => q.answerType == "arrangeevents" && tiles.Contains(q.answer.properties["event1"]));
             int[] order = right ? new[] { 1, 2, 3, 4 } : new[] { 4, 3, 2, 1 };
             return Do(order.Select((e, i) => "drag " + question.answer.properties["event" + e] + " Place" + (i + 1)).ToArray());
         }
