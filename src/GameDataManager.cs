@@ -102,13 +102,15 @@ public class GameDataManager : MonoBehaviour
 
         if (File.Exists(Application.persistentDataPath + "/userData.dat"))
         {
-            FileStream file = File.Open(Application.persistentDataPath + "/userData.dat", FileMode.Open);
-            BinaryFormatter bf = new BinaryFormatter();
-            // The binder restricts deserialised types to UserData, primitives, strings and core
-            // generic collections; anything else throws.
-            bf.Binder = new UserDataBinder();
-            UserData data = (UserData)bf.Deserialize(file);
-            file.Close();
+            UserData data;
+            using (FileStream file = File.Open(Application.persistentDataPath + "/userData.dat", FileMode.Open))
+            {
+                BinaryFormatter bf = new BinaryFormatter();
+                // The binder restricts deserialised types to UserData, primitives, strings and core
+                // generic collections; anything else throws.
+                bf.Binder = new UserDataBinder();
+                data = (UserData)bf.Deserialize(file);
+            }
 
             // Each saved field is applied only when present, so files missing newer fields keep
             // the defaults.
@@ -142,16 +144,17 @@ public class GameDataManager : MonoBehaviour
     public void SaveUserData()
     {
         // File.Create overwrites the whole save each time.
-        FileStream file = File.Create(Application.persistentDataPath + "/userData.dat");
-        BinaryFormatter bf = new BinaryFormatter();
-        UserData data = new UserData();
-        data.categoryPoints = categoryPoints;
-        data.categoryQuestionsAsked = categoryQuestionsAsked;
-        data.credits = credits;
-        data.showAds = showAds;
-        data.showRatePopupCounter = showRatePopupCounter;
-        bf.Serialize(file, data);
-        file.Close();
+        using (FileStream file = File.Create(Application.persistentDataPath + "/userData.dat"))
+        {
+            BinaryFormatter bf = new BinaryFormatter();
+            UserData data = new UserData();
+            data.categoryPoints = categoryPoints;
+            data.categoryQuestionsAsked = categoryQuestionsAsked;
+            data.credits = credits;
+            data.showAds = showAds;
+            data.showRatePopupCounter = showRatePopupCounter;
+            bf.Serialize(file, data);
+        }
     }
 
     sealed class UserDataBinder : SerializationBinder

@@ -73,6 +73,7 @@ public class MainMenuController : MonoBehaviour {
 
     public void Setup()
     {
+        setupDone = false;
         StartCoroutine(animationsController.ShowButtons());
         // The 0.6 s delay matches the button show animation; clicks are ignored until it ends.
         Invoke("FinishSetup", 0.6f);

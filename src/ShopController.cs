@@ -45,8 +45,13 @@ public class ShopController : MonoBehaviour {
     public void Hide()
     {
         GameObject.FindObjectOfType<SoundManager>().PlayMenuClickSound();
-        // The object is deactivated right after starting the fade, so the fade-out is not seen.
+        // The object is deactivated once the fade-out has played.
         GetComponent<Animator>().Play("fade-out");
+        Invoke("Deactivate", 0.5f);
+    }
+
+    void Deactivate()
+    {
         gameObject.SetActive(false);
     }
 
