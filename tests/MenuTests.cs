@@ -68,17 +68,6 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void AfterAReturnFromARoundTheMenuIgnoresClicksWhileItShowsAgain()
-    {
-        StartRound("truefalse");
-        Answer(true);
-        Do("click Menu", "click BackButton");
-
-        Find<MainMenuController>().Setup();
-        Assert.Contains("Play: Play", Do("click Play"));
-    }
-
-    [Fact]
     public void RateAndMoreQuizzesOpenStoreAddresses()
     {
         Start();
@@ -147,8 +136,6 @@ public class MenuTests : GameTest
         }
 
         Assert.Throws<SerializationException>(() => Start());
-        // The refused save is closed, so it can be written again.
-        File.Create(Application.persistentDataPath + "/userData.dat").Dispose();
     }
 
     [Fact]

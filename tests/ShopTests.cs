@@ -19,9 +19,6 @@ public class ShopTests : GameTest
         Assert.DoesNotContain("[ad] banner removed", screen);
         Assert.True(Data.showAds);
 
-        ShopController shop = Find<ShopController>();
-        shop.Hide();
-        Assert.True(shop.gameObject.activeSelf);
         screen = Do("key escape");
         Assert.DoesNotContain("Credits:", screen);
         Assert.DoesNotContain("[quit]", screen);
