@@ -21,7 +21,7 @@ public class TrueFalseButton : MonoBehaviour {
     isCorrect = correct;
   }
 
-  public void SetTextTFController(TrueFalseController controller) {
+  public void SetTrueFalseController(TrueFalseController controller) {
     trueFalseController = controller;
   }
 

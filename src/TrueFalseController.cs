@@ -16,8 +16,8 @@ public class TrueFalseController : MonoBehaviour {
     bool correctAnswer = (bool)question.answer.properties["correctAnswer"];
     TrueButton.SetCorrect(correctAnswer);
     FalseButton.SetCorrect(!correctAnswer);
-    TrueButton.SetTextTFController(this);
-    FalseButton.SetTextTFController(this);
+    TrueButton.SetTrueFalseController(this);
+    FalseButton.SetTrueFalseController(this);
   }
 
   public void Correct() {
